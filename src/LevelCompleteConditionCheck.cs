@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Ends the level when something enters this trigger. Each check below runs independently, so a
+/// collider matching two of them calls LevelComplete_Page twice.
+/// </summary>
+public class LevelCompleteConditionCheck : MonoBehaviour {
+
+        private void OnTriggerEnter(Collider cold)
+        {
+            if (cold.gameObject.name == "outerCollider")
+            {
+                StaticVariables.Is_LevelComplete = true;
+                GameManager.Instance.LevelComplete_Page();
+            }
+            if (cold.gameObject.name == "SPIDER_MAN" || cold.gameObject.name == "SUPER_MAN" || cold.gameObject.name == "HULK_MAN")
+            {
+                StaticVariables.Is_LevelComplete = true;
+                GameManager.Instance.LevelComplete_Page();
+            }
+            // Only this path also hides the joystick and shows the play-area UI before the page
+            // opens.
+            if (cold.gameObject.tag == "MyChar")
+            {
+                GameManager.Instance.Joystick_UI.gameObject.SetActive(false);
+                GameManager.Instance.PlayArea_UI.gameObject.SetActive(true);
+                StaticVariables.Is_LevelComplete = true;
+                GameManager.Instance.LevelComplete_Page();
+                Debug.Log("mychar");
+            }
+        }
+}
