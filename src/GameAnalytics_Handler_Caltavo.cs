@@ -30,10 +30,10 @@ public class GameAnalytics_Handler_Caltavo : MonoBehaviour
 
     public void TrackPurchase(Product product)
     {
-        // The cast truncates the price: 0.99 becomes 0. The receipt and Base64Key require
+        // The amount is in cents: 0.99 becomes 99. The receipt and Base64Key require
         // InappPurchaseHandler.Instance to exist.
         GameAnalytics.NewBusinessEventGooglePlay(product.metadata.isoCurrencyCode,
-            (int)product.metadata.localizedPrice,
+            (int)(product.metadata.localizedPrice * 100),
             product.definition.type.ToString(),
             product.definition.id,
             "InApp",

@@ -154,7 +154,7 @@ InvokeRepeating("CheckSignInText", 3f, 2f);
             {
                 case "Btn_BonusClaim":
                     PlayerPrefs.SetInt(MyGameprefs.WelcomeBonus, 1);
-                    PlayerPrefs.SetInt(MyGameprefs.TotalScore, 500);
+                    PlayerPrefs.SetInt(StaticVariables.TotalCoins, 500);
                     UpdateCash();
                     UI_Handler._instance.Enable_UIObj(1);
                     break;
