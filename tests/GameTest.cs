@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,6 +17,7 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
+    protected const string A = "BtnAct_AdsRelated ";
     static readonly string Data = Path.Combine(Path.GetTempPath(), "bike-ramp-tests");
     readonly TextWriter console = Console.Out;
     protected readonly StringWriter Output = new StringWriter();
@@ -25,6 +29,9 @@ public abstract class GameTest : IDisposable
         GameConstants_CaltaVo.LocalGameDataPath = Application.persistentDataPath + "/GameData.dat";
         ResetStatics();
         UnityEngine.Purchasing.UnityPurchasing.ApprovePurchases = false;
+        // The Facebook and Social stand-ins keep their state in the process.
+        foreach (var p in new[] { "IsInitialized", "IsLoggedIn" }) typeof(FB).GetProperty(p).SetValue(null, false);
+        foreach (var f in new[] { "achievements", "scores" }) ((IDictionary)typeof(Social).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Console.SetOut(Output);
     }
 
@@ -41,11 +48,13 @@ public abstract class GameTest : IDisposable
 
     protected static void Start(bool checkList = false) => Host.Start(checkList);
 
-    /// <summary>Quits and starts again on the same saved data.</summary>
-    protected static void Restart()
+    /// <summary>Quits and starts again on the same saved data, online unless said otherwise.</summary>
+    protected static void Restart(bool offline = false)
     {
+        Assert.Empty(PlayerLoop.Exceptions);
         PlayerLoop.Quit();
         ResetStatics();
+        if (offline) Application.internetReachability = NetworkReachability.NotReachable;
         Start();
     }
 
@@ -68,6 +77,13 @@ public abstract class GameTest : IDisposable
         Run("hit Character DummyBike" + bike, "CarUpgradeManager LoadGame", "GameManager Spawn_MyPlayer_withBike", "wait 3.5");
     }
 
+    protected static string Date(int days) => JsonUtility.ToJson((GameData.JsonDateTime)DateTime.Now.AddDays(days));
+
+    protected static void SaveSubscription(int type, int expiryDays) =>
+        File.WriteAllText(GameConstants_CaltaVo.LocalGameDataPath, JsonUtility.ToJson(new GameData
+        { IsSubscription50Purchased = true, SubscriptionType = type, SubScriptionExpiryDate = Date(expiryDays), lastBenfitGivenDate = Date(-1) }));
+
+    protected static string Unlocks => PlayerPrefs.GetString(StaticVariables.TotalUnlocked_Bike);
     protected static GameObject Find(string name) => Host.Find(name);
     protected static bool Shown(string name) => Find(name) != null;
     protected static string TextOf(string name) => Find(name).GetComponent<Text>().text;
