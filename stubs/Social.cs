@@ -9,7 +9,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser
     {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 }
@@ -26,11 +25,8 @@ namespace UnityEngine
 
         class LocalUser : ILocalUser
         {
-            public bool authenticated { get; private set; }
-
             public void Authenticate(Action<bool> callback)
             {
-                authenticated = true;
                 Console.WriteLine("[Social] Authenticate");
                 callback(true);
             }

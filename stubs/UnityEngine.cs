@@ -199,7 +199,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1 : 0;
     }
 
     /// <summary>The host's side of the engine: the frame loop, scene loading and the life cycle.</summary>
@@ -507,7 +506,6 @@ namespace UnityEngine
         }
 
         public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
-        public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
         public Vector3 localScale { get => _localScale; set => _localScale = value; }
 
         public Vector3 position
@@ -523,7 +521,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value.x, value.y, value.z); }
-        public Vector3 localEulerAngles { get => _localRotation.eulerAngles; set => _localRotation = Quaternion.Euler(value.x, value.y, value.z); }
 
         public void LookAt(Transform target) => rotation = Quaternion.LookRotation(target.position - position);
 
@@ -537,7 +534,7 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float xMin, yMin, width, height;
+        public float yMin;
     }
 
     public class RectTransform : Transform
@@ -555,16 +552,13 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator *(float d, Vector3 a) => a * d;
-        public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
-        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
-        public override bool Equals(object other) => other is Vector3 v && this == v;
+        public override bool Equals(object other) => other is Vector3 v && (x, y, z) == (v.x, v.y, v.z);
         public override int GetHashCode() => (x, y, z).GetHashCode();
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
@@ -658,8 +652,6 @@ namespace UnityEngine
     {
         public AddComponentMenu(string menuName) { }
     }
-
-    public class SerializeField : Attribute { }
 
     public class AudioClip : Object { }
 
