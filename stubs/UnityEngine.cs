@@ -289,27 +289,19 @@ namespace UnityEngine
 
         internal static GameObject Clone(GameObject source, Vector3 position, Quaternion rotation)
         {
-            var map = new Dictionary<Object, Object>();
-            GameObject root = CloneTree(source, null, map);
+            GameObject root = CloneTree(source, null);
             root.name = source.name + "(Clone)";
             root.SetActiveQuietly();
             root.transform.position = position;
             root.transform.rotation = rotation;
-            foreach (var c in map.Values.OfType<Component>())
-                foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (f.GetValue(c) is Object o && map.TryGetValue(o, out var mapped) && f.DeclaringType != typeof(Component) && f.DeclaringType != typeof(Object))
-                        f.SetValue(c, mapped);
             if (!loading) Activate(root);
             return root;
         }
 
-        static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
+        static GameObject CloneTree(GameObject source, Transform parent)
         {
             var go = new GameObject(source.name) { tag = source.tag };
-            map[source] = go;
-            map[source.transform] = go.transform;
             if (!source.activeSelf) go.SetActiveQuietly(false);
-            if (source.transform is RectTransform rt) go.AddComponent<RectTransform>().rect = rt.rect;
             go.transform.CopyFrom(source.transform);
             if (parent != null) go.transform.SetParentLocal(parent);
             foreach (var c in source.components.Where(c => !(c is Transform)))
@@ -317,9 +309,8 @@ namespace UnityEngine
                 var copy = (Component)c.Copy();
                 if (copy is MonoBehaviour mb) { mb.awoken = false; mb.started = false; }
                 go.AddCopy(copy);
-                map[c] = copy;
             }
-            foreach (var child in source.transform.children.ToArray()) CloneTree(child.gameObject, go.transform, map);
+            foreach (var child in source.transform.children.ToArray()) CloneTree(child.gameObject, go.transform);
             return go;
         }
 
