@@ -37,12 +37,8 @@ namespace UnityEngine
         internal Object Copy() => (Object)MemberwiseClone();
 
         /// <summary>An active copy named "name(Clone)", with copies of its components and children.</summary>
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            GameObject source = original is Component c ? c.gameObject : (GameObject)(Object)original;
-            GameObject copy = PlayerLoop.Clone(source, position, rotation);
-            return original is Component ? (T)(Object)copy.GetComponent(original.GetType()) : (T)(Object)copy;
-        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+            (T)(Object)PlayerLoop.Clone((GameObject)(Object)original, position, rotation);
 
         public static void Destroy(Object obj)
         {
@@ -50,11 +46,7 @@ namespace UnityEngine
             else if (obj is Component c && !(c is Transform)) { c.gameObject.components.Remove(c); c.destroyed = true; }
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target is Component c ? c.gameObject : (GameObject)target;
-            go.transform.root.gameObject.keptOnLoad = true;
-        }
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).transform.root.gameObject.keptOnLoad = true;
 
         public static T FindObjectOfType<T>() where T : Object =>
             PlayerLoop.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
@@ -79,7 +71,7 @@ namespace UnityEngine
             PlayerLoop.objects.Add(this);
         }
 
-        void Attach(Component c)
+        internal void Attach(Component c)
         {
             c.gameObject = this;
             if (c is Transform t)
@@ -104,10 +96,7 @@ namespace UnityEngine
             return c;
         }
 
-        internal void AddCopy(Component c) => Attach(c);
-
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         /// <summary>This object's and its descendants' components, active objects only.</summary>
@@ -308,7 +297,7 @@ namespace UnityEngine
             {
                 var copy = (Component)c.Copy();
                 if (copy is MonoBehaviour mb) { mb.awoken = false; mb.started = false; }
-                go.AddCopy(copy);
+                go.Attach(copy);
             }
             foreach (var child in source.transform.children.ToArray()) CloneTree(child.gameObject, go.transform);
             return go;
