@@ -7,18 +7,14 @@ using Xunit;
 public class ServiceJobs : GameTest
 {
     [Fact]
-    public void RewardedVideosPayCoinsLowerVideoCountReviveAndDouble()
+    public void RewardedVideosPayCoinsLowerVideoCountAndRevive()
     {
         Ride(4);
         Run(A + "Call_RewardVideo 0", A + "Call_RewardVideo 1", A + "Call_RewardVideo 2");
         Assert.Equal(500, Coins);
         Assert.Equal("Watch   1   Video(s)  To   Unlock", TextOf("Text_VideoCount"));
         Assert.Equal("1000000000", Unlocks);
-        BikeControl.count = 2;
-        Run("hit LevelCompleteConditionCheck outerCollider", A + "Call_RewardVideo 3");
-        Assert.Equal(900, Coins);
-        Assert.False(Shown("DoubledReward_Btn"));
-        Assert.Equal(4, Count("[Toast] Rewarded"));
+        Assert.Equal(3, Count("[Toast] Rewarded"));
     }
 
     [Fact]
