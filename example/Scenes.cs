@@ -143,7 +143,7 @@ public static class Scenes
             return bike;
         }).ToArray();
 
-        var cam = Make<Camera>("VehicleCam", null, false);
+        var cam = Make("VehicleCam", null, false, "MainCamera").AddComponent<Camera>();
         cam.gameObject.AddComponent<CameraFollow>();
         cam.gameObject.AddComponent<SmoothFollow>().enabled = false;
         game.VehicleCam = cam;

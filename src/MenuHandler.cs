@@ -77,6 +77,7 @@ public class MenuHandler : MonoBehaviour {
                 Menu_UI.GetComponent<PageAnimHandler>().Call_TweenIn();
 
             }
+            CharSel_UI.GetComponent<PageAnimHandler>().Call_TweenOut();
             // Is_ShowLevels opens character selection instead of the main menu. It is cleared
             // here, so it applies to one Start only.
             if (StaticVariables.Is_ShowLevels)
@@ -92,7 +93,6 @@ public class MenuHandler : MonoBehaviour {
             Settings_UI.GetComponent<PageAnimHandler>().Call_TweenOut();
             Store_UI.GetComponent<PageAnimHandler>().Call_TweenOut();
             Packs_UI.GetComponent<PageAnimHandler>().Call_TweenOut();
-            CharSel_UI.GetComponent<PageAnimHandler>().Call_TweenOut();
             SocialMedia_UI.GetComponent<PageAnimHandler>().Call_TweenOut();
             UpdateCash();
 

@@ -169,6 +169,6 @@ public class GameJobs : GameTest
         Assert.NotSame(first, GameManager.Instance);
         Run("BtnAct_AdsRelated Next_Pressed", "wait 2");
         Assert.Equal("MenuScene", SceneManager.GetActiveScene().name);
-        Assert.True(Shown("Heros1") && !Shown("Menu_UI"));
+        Assert.True(Shown("Heros1") && Shown("CharSel_UI") && !Shown("Menu_UI"));
     }
 }

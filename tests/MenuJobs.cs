@@ -65,6 +65,8 @@ public class MenuJobs : GameTest
         Assert.Equal(("On", 1f, "Sound_On"), (PlayerPrefs.GetString("Sound"), AudioListener.volume, MenuHandler.Instance.Btn_Sound.sprite.name));
         Run("BtnAct_AdsRelated Btn_Sound");
         Assert.Equal(1, Count("[Audio] BUTTON played at " + Find("MainCamera").transform.position));
+        Run("CharSelection FinalCharSelected", "wait 2", "hit Character DummyBike1", "CarUpgradeManager LoadGame", "GameManager Spawn_MyPlayer_withBike", "BtnAct_AdsRelated Btn_Sound");
+        Assert.Equal(1, Count("[Audio] BUTTON played at " + Find("VehicleCam").transform.position));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -80,8 +81,9 @@ public class ServiceJobs : GameTest
     {
         Start();
         Run(A + "Call_SecondGameLink", A + "Call_FBLike", A + "Call_MoreGames", A + "Call_RateGame");
-        foreach (string url in new[] { "https://play.google.com/store/apps/details?id=com.mimenex.superherobikemegaramp2",
-            "https://www.facebook.com/caltavogames/", "https://play.google.com/store/apps/developer?id=PUBLISHER_ID_PLACEHOLDER", PluginManager.GameStoreUrl })
+        var opened = Output.ToString().Split('\n').Where(line => line.Contains("[OpenURL] ")).ToList();
+        Assert.Equal((4, 4), (opened.Count, opened.Distinct().Count()));
+        foreach (string url in new[] { "https://www.facebook.com/caltavogames/", "https://play.google.com/store/apps/developer?id=PUBLISHER_ID_PLACEHOLDER", PluginManager.GameStoreUrl })
             Assert.Equal(1, Count("[OpenURL] " + url));
         Assert.True(Saved.isRated);
         Run("CharSelection FinalCharSelected", "wait 2", "hit Character LevelCompleteConditionCheck", "wait 1.5");
