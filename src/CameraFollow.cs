@@ -110,10 +110,10 @@ public GameObject Campos;
 			transform.parent= SideCam.transform;
 				Debug.Log("camchangeherere'sa;fks");
 				transform.LookAt(Player1);
-			// Mode 3 schedules ChangeTheValue on every fixed step until it fires, and the time
-			// scale stays at 0.5 until then.
+			// Mode 3 schedules ChangeTheValue once, and the time scale stays at 0.5 until it fires.
 			Time.timeScale=0.5f;
-			Invoke("ChangeTheValue",1);
+			if (!IsInvoking("ChangeTheValue"))
+				Invoke("ChangeTheValue",1);
 		}
 	}
 	public void ChangeTheValue()

@@ -97,6 +97,7 @@ public class CarUpgradeManager : MonoBehaviour
         if (GameDataHandler.Instance.GameData.isShared)
         {
             arr[1] = '1';
+            PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Bike, new string(arr));
         }
 
         Check_CurrentCar();

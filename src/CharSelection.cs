@@ -24,18 +24,18 @@ public class CharSelection : MonoBehaviour
     {
         MainCamera.transform.position = new Vector3(314f, 3.2f, 113f);
         CheckToPresentHeroChar(HeroNumber);
-        iTween.RotateTo(MainCamera.gameObject, iTween.Hash("y", -180, "easytype", iTween.EaseType.linear));
+        iTween.RotateTo(MainCamera.gameObject, iTween.Hash("y", -180, "easetype", iTween.EaseType.linear));
 
         for (int i = 0; i < Heros.Length; i++)
         {
-            Heros[i].SetActive(true);
+            Heros[i].SetActive(i == HeroNumber - 1);
         }
     }
 
     public void HideCharOne()
     {
         MainCamera.transform.position = new Vector3(325.7f, 4.4f, 108.8f);
-        iTween.RotateTo(MainCamera.gameObject, iTween.Hash("y", -90, "easytype", iTween.EaseType.linear));
+        iTween.RotateTo(MainCamera.gameObject, iTween.Hash("y", -90, "easetype", iTween.EaseType.linear));
 
         for (int i = 0; i < Heros.Length; i++)
         {

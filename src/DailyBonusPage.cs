@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -168,13 +169,13 @@ public class DailyBonusPage : MonoBehaviour
     }
 
     /// <summary>
-    /// The claim time is saved as a local, culture-formatted string; GetFromLastTimer parses it
-    /// back with the current culture.
+    /// The claim time is saved as a local time in the invariant culture's format, and
+    /// GetFromLastTimer parses it back the same way, so a change of locale does not break it.
     /// </summary>
     public void StartTimer()
     {
         lasttime = DateTime.Now;
-        PlayerPrefs.SetString(Key, lasttime.ToString());
+        PlayerPrefs.SetString(Key, lasttime.ToString(CultureInfo.InvariantCulture));
     }
 
     //Storing and gosetting in play prefs with keys
@@ -188,7 +189,7 @@ public class DailyBonusPage : MonoBehaviour
         if (PlayerPrefs.HasKey(Key))
         {
             currentdate = PlayerPrefs.GetString(Key);
-            DateTime olddate = DateTime.Parse(currentdate);
+            DateTime olddate = DateTime.Parse(currentdate, CultureInfo.InvariantCulture);
             tme = DateTime.Now.Subtract(olddate);
         }
         return tme;
@@ -224,11 +225,10 @@ public class DailyBonusPage : MonoBehaviour
         }
         else if (timespanvalues.Days >= 1)
         {
-            // DayKey holds the index to show now and is raised before the claim. Example: DayKey 2
-            // shows button 2 and stores 3.
+            // DayKey holds the index to show now and is raised by the claim. Example: DayKey 2
+            // shows button 2 until it is claimed, which stores 3.
             int dayindex = PlayerPrefs.GetInt("DayKey", 0);
             Debug.Log("Day Index" + dayindex);
-            PlayerPrefs.SetInt("DayKey", dayindex + 1);
             SetCliamButton(dayindex);
             openThis = true;
             Open();
@@ -245,6 +245,7 @@ public class DailyBonusPage : MonoBehaviour
     {
         // The timer is saved before coins are added, so the next check measures from this claim.
         StartTimer();
+        PlayerPrefs.SetInt("DayKey", index + 1);
         BridgeManager_Caltavo.Instance.AddCoins(DailyCashAmount[index], true);
         ClaimButtons[index].interactable = false;
         Close();

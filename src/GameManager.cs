@@ -282,10 +282,8 @@ public class GameManager : MonoBehaviour
             PluginManager.Instance.ShowLevelCompletedInterstitialAd();
         }
 
-        if (!GameDataHandler.Instance.GameData.isRated)
+        if (PluginManager.Instance && !GameDataHandler.Instance.GameData.isRated)
         {
-            // Reached for unrated players whether or not PluginManager.Instance exists, unlike the
-            // checks around it.
             PluginManager.Instance.ShowRatePopUp(PresentLevel);
         }
 
@@ -425,7 +423,9 @@ public class GameManager : MonoBehaviour
 
     public void Pause_Hide()
     {
-        // Time is restored before the tween-out so the closing animation is able to run.
+        // Time is restored before the tween-out so the closing animation is able to run. A resume
+        // within 1.5 s cancels the pending DelayAfter.
+        CancelInvoke("DelayAfter");
         Time.timeScale = 1;
         Pause_UI.GetComponent<PageAnimHandler>().Call_TweenOut();
         Conrols_UI.SetActive(true);
@@ -452,6 +452,9 @@ public class GameManager : MonoBehaviour
 
     public void LoadLoadingPageTo_Game()
     {
+        // A mute or pause still pending from the page that is left would carry into the load.
+        CancelInvoke("Off_Sound");
+        CancelInvoke("DelayAfter");
         for (int i = 0; i < LoadingPageStuff.Length; i++)
         {
             LoadingPageStuff[i].GetComponent<MoveUIBase>().CallStart();
@@ -487,6 +490,8 @@ public class GameManager : MonoBehaviour
 
     public void LoadLoadingPageToGame_FromGame()
     {
+        CancelInvoke("Off_Sound");
+        CancelInvoke("DelayAfter");
         for (int i = 0; i < LoadingPageStuff.Length; i++)
         {
             LoadingPageStuff[i].GetComponent<MoveUIBase>().CallStart();
@@ -527,8 +532,8 @@ public class GameManager : MonoBehaviour
         iTween.AudioTo(PlayArea_BGS.gameObject, iTween.Hash("audiosource", PlayArea_BGS, "volume", 0f, "time", 0.75f));
         LevelComp_BGS.Play();
         iTween.AudioTo(LevelComp_BGS.gameObject, iTween.Hash("audiosource", LevelComp_BGS, "volume", 0.75f, "time", 0.75f));
-        // AudioListener volume is global and stays 0 after this fires; Pause_Hide is the only
-        // place here that sets it back to 1.
+        // AudioListener volume is global and stays 0 after this fires, until Pause_Hide or a
+        // button that leaves the level sets it back to 1; leaving cancels it if still pending.
         Invoke("Off_Sound", 3f);
         
     }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Ends the level when something enters this trigger. Each check below runs independently, so a
-/// collider matching two of them calls LevelComplete_Page twice.
+/// Ends the level when something enters this trigger. A hero tagged MyChar is left to the MyChar
+/// check, so it ends the level once.
 /// </summary>
 public class LevelCompleteConditionCheck : MonoBehaviour {
 
@@ -13,7 +13,7 @@ public class LevelCompleteConditionCheck : MonoBehaviour {
                 StaticVariables.Is_LevelComplete = true;
                 GameManager.Instance.LevelComplete_Page();
             }
-            if (cold.gameObject.name == "SPIDER_MAN" || cold.gameObject.name == "SUPER_MAN" || cold.gameObject.name == "HULK_MAN")
+            if (cold.gameObject.tag != "MyChar" && (cold.gameObject.name == "SPIDER_MAN" || cold.gameObject.name == "SUPER_MAN" || cold.gameObject.name == "HULK_MAN"))
             {
                 StaticVariables.Is_LevelComplete = true;
                 GameManager.Instance.LevelComplete_Page();

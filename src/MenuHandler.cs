@@ -44,7 +44,14 @@ public class MenuHandler : MonoBehaviour {
 
         private void Start()
         {
-           PlayerPrefs.SetString("Sound", "On");
+           // The saved sound choice is kept and shown; a first start saves it as on.
+           if (!PlayerPrefs.HasKey("Sound"))
+               PlayerPrefs.SetString("Sound", "On");
+           else if (PlayerPrefs.GetString("Sound") != "On")
+           {
+               Btn_Sound.sprite = OnOff_Btns[1];
+               AudioListener.volume = 0;
+           }
 
             //Start of InApp
             if (PluginManager.Instance)
@@ -264,7 +271,7 @@ InvokeRepeating("CheckSignInText", 3f, 2f);
                     break;
 
                 case "Btn_FreeBack":
-                    if(_iFreeindex == 0)
+                    if(_iFreeindex != 0)
                     {
                         UI_Handler._instance.Enable_UIObj(4);
                     } 

@@ -161,6 +161,10 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             PlayerLoop.timers.Add(new PlayerLoop.Timer(this, methodName, Time.time + time, repeatRate));
 
+        public void CancelInvoke(string methodName) => PlayerLoop.timers.RemoveAll(tm => tm.owner == this && tm.method == methodName);
+
+        public bool IsInvoking(string methodName) => PlayerLoop.timers.Exists(tm => tm.owner == this && tm.method == methodName);
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             var co = new Coroutine { owner = this, routine = routine };

@@ -153,6 +153,11 @@ public class GameJobs : GameTest
         Run("GameManager Pause_Hide");
         Assert.Equal((true, 1f, 1f), (Shown("Conrols_UI"), AudioListener.volume, Time.timeScale));
         Assert.False(GameManager.Instance.Pause_UI.transform.GetChild(0).gameObject.activeSelf);
+        // A resume, or Home, within the pause's 1.5 s leaves the game running.
+        Run("GameManager Pause_Show", "wait 1", "GameManager Pause_Hide", "wait 1");
+        Assert.Equal((true, 1f, 1f), (Shown("Conrols_UI"), AudioListener.volume, Time.timeScale));
+        Run("GameManager Pause_Show", "wait 1", A + "Home_Pressed", "wait 2");
+        Assert.Equal("MenuScene", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
@@ -167,8 +172,10 @@ public class GameJobs : GameTest
         Run("BtnAct_AdsRelated Retry_Pressed", "wait 2");
         Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
         Assert.NotSame(first, GameManager.Instance);
-        Run("BtnAct_AdsRelated Next_Pressed", "wait 2");
+        // Next, pressed before the level-complete mute, still leaves the sound on.
+        Run("hit Character LevelCompleteConditionCheck", "wait 2", "BtnAct_AdsRelated Next_Pressed", "wait 2");
         Assert.Equal("MenuScene", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, AudioListener.volume);
         Assert.True(Shown("Heros1") && Shown("CharSel_UI") && !Shown("Menu_UI"));
     }
 }

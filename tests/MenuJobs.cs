@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -29,7 +30,7 @@ public class MenuJobs : GameTest
             ("Btn_Play", 5), ("Btn_Settings", 2), ("Btn_Store", 3), ("Btn_Packs", 4), ("Set_Back", 1), ("Btn_PacksSet", 7),
             ("Btn_PacksStore", 7), ("Btn_Home", 1), ("Btn_PacksTheme", 7), ("FreeCash_Btn", 6), ("FreeCash_Back", 5),
             ("Btn_Forest", 5), ("Btn_LSBack", 4), ("Btn_PacksLS1", 7), ("Btn_PacksLS2", 7), ("Btn_FreeCoins1", 8),
-            ("Btn_FreeCoins2", 8), ("Btn_Rate", 9), ("Btn_RateYes", 10), ("Btn_RateNo", 1), ("Btn_BonusClaim", 1)
+            ("Btn_FreeBack", 4), ("Btn_FreeCoins2", 8), ("Btn_FreeBack", 4), ("Btn_Rate", 9), ("Btn_RateYes", 10), ("Btn_RateNo", 1), ("Btn_BonusClaim", 1)
         };
         foreach (var (button, page) in pages)
         {
@@ -58,11 +59,14 @@ public class MenuJobs : GameTest
     [Fact]
     public void SoundTogglesAndTheButtonClipPlaysAtTheMainCamera()
     {
+        (string, float, string) Sound() => (PlayerPrefs.GetString("Sound"), AudioListener.volume, MenuHandler.Instance.Btn_Sound.sprite.name);
         Start();
         Run("MenuHandler SwitchSound");
-        Assert.Equal(("Off", 0f, "Sound_Off"), (PlayerPrefs.GetString("Sound"), AudioListener.volume, MenuHandler.Instance.Btn_Sound.sprite.name));
+        Assert.Equal(("Off", 0f, "Sound_Off"), Sound());
+        Restart();
+        Assert.Equal(("Off", 0f, "Sound_Off"), Sound());
         Run("MenuHandler SwitchSound");
-        Assert.Equal(("On", 1f, "Sound_On"), (PlayerPrefs.GetString("Sound"), AudioListener.volume, MenuHandler.Instance.Btn_Sound.sprite.name));
+        Assert.Equal(("On", 1f, "Sound_On"), Sound());
         Run("BtnAct_AdsRelated Btn_Sound");
         Assert.Equal(1, Count("[Audio] BUTTON played at " + Find("MainCamera").transform.position));
         Run("CharSelection FinalCharSelected", "wait 2", "hit Character DummyBike1", "CarUpgradeManager LoadGame", "GameManager Spawn_MyPlayer_withBike", "BtnAct_AdsRelated Btn_Sound");
@@ -75,9 +79,15 @@ public class MenuJobs : GameTest
         Start();
         Assert.True(Shown("DailyBonus_UI"));
         Assert.True(Shown("ClaimButtons1") && !Shown("ClaimButtons2"));
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
         Run("DailyBonusPage ClaimButtonClick 0");
         Assert.Equal(500, Coins);
         Assert.False(Shown("DailyBonus_UI"));
+        // The claim time reads back after the locale changes.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Restart();
+        CultureInfo.CurrentCulture = culture;
 
         PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddMinutes(-5).ToString());
         Restart();
@@ -86,8 +96,11 @@ public class MenuJobs : GameTest
         PlayerPrefs.SetString("DailyCoins", DateTime.Now.AddDays(-1).AddMinutes(-1).ToString());
         Restart();
         Assert.True(Shown("ClaimButtons2") && !Shown("ClaimButtons1"));
-        Assert.Equal(2, PlayerPrefs.GetInt("DayKey"));
+        // Left unclaimed, the same day is offered again.
+        Restart();
+        Assert.True(Shown("ClaimButtons2") && !Shown("ClaimButtons1"));
         Run("DailyBonusPage ClaimButtonClick 1");
+        Assert.Equal(2, PlayerPrefs.GetInt("DayKey"));
         Assert.Equal(1500, Coins);
         Assert.Equal("1500", TextOf("Text_TotalCoins1"));
         Assert.False(Shown("DailyBonus_UI"));
