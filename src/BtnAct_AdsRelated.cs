@@ -17,7 +17,7 @@ public class BtnAct_AdsRelated : MonoBehaviour
     {
         // Needs a clip named BUTTON under Resources and an object tagged MainCamera; the clip
         // plays at that camera's position.
-        AudioSource.PlayClipAtPoint(Resources.Load("BUTTON") as AudioClip, GameObject.FindWithTag("MainCamera").gameObject.transform.position);
+        AudioSource.PlayClipAtPoint(Resources.Load("BUTTON") as AudioClip, GameObject.FindWithTag("MainCamera").transform.position);
     }
     public void Home_Pressed()
     {
@@ -36,7 +36,7 @@ public class BtnAct_AdsRelated : MonoBehaviour
         // opens.
         GameManager.Instance.Joystick_UI.gameObject.SetActive(false);
         GameManager.Instance.PlayArea_UI.gameObject.SetActive(true);
-        GameManager.Instance.Conrols_UI.gameObject.SetActive(false);
+        GameManager.Instance.Conrols_UI.SetActive(false);
 
         GameManager.Instance.LoadLoadingPageTo_Game();
         StaticVariables.Is_LoadedFromMenu = true;

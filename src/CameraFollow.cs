@@ -45,7 +45,7 @@ public GameObject Campos;
 		CamCentre=GameObject.Find("PLAYERCAM");
 		// CAMPOS is detached from its parent so that its own lerp can drive it in world space.
 		Campos.transform.parent=null;
-		SideCam=GameObject.FindGameObjectWithTag("SideCam").gameObject;
+		SideCam=GameObject.FindGameObjectWithTag("SideCam");
 		
 		// On every level except 1, an intro runs: orbit from 0.2 s, then back to follow mode 5 s
 		// later.

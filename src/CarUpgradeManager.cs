@@ -58,30 +58,30 @@ public class CarUpgradeManager : MonoBehaviour
             {
                 if (!GameDataHandler.Instance.GameData.isShared)
                 {
-                    Btn_Buy.gameObject.SetActive(false);
+                    Btn_Buy.SetActive(false);
                     ShareButton.SetActive(true);
                 }
                 else
                 {
-                    Btn_Buy.gameObject.SetActive(false);
+                    Btn_Buy.SetActive(false);
                     ShareButton.SetActive(false);
-                    Btn_Play.gameObject.SetActive(true);
+                    Btn_Play.SetActive(true);
                 }
             }
             else
             {
                 ShareButton.SetActive(false);
-                Btn_Buy.gameObject.SetActive(true);
-                Btn_Play.gameObject.SetActive(false);
+                Btn_Buy.SetActive(true);
+                Btn_Play.SetActive(false);
                 Text_Price.text = string.Empty + CarPrices[CarIndex - 1];
                 Text_VideoCount.text = "Watch " + Int32.Parse(carsCount[CarIndex - 1]) + " Video(s) to Unlock";
             }
         }
         else
         {
-            Btn_Buy.gameObject.SetActive(false);
+            Btn_Buy.SetActive(false);
             ShareButton.SetActive(false);
-            Btn_Play.gameObject.SetActive(true);
+            Btn_Play.SetActive(true);
         }
     }
 
@@ -106,9 +106,9 @@ public class CarUpgradeManager : MonoBehaviour
     public void Hide_Play()
     {
         CarIndex = 0;
-        Btn_Buy.gameObject.SetActive(false);
-        Btn_Play.gameObject.SetActive(false);
-        ShareButton.gameObject.SetActive(false);
+        Btn_Buy.SetActive(false);
+        Btn_Play.SetActive(false);
+        ShareButton.SetActive(false);
     }
 
     //for Video

@@ -103,7 +103,7 @@ public class CharSelection : MonoBehaviour
     {
         StaticVariables.my_charactedSelected = HeroNumber;
         // HeroNumber is 1-based, so index HeroNumber-1 selects the model.
-        Debug.Log("You Selected " + Heros[HeroNumber - 1].gameObject.name + "::HeroNumber: " + StaticVariables.my_charactedSelected);
+        Debug.Log("You Selected " + Heros[HeroNumber - 1].name + "::HeroNumber: " + StaticVariables.my_charactedSelected);
         MenuHandler.Instance.LoadLoadingPageTo_Game();
         StaticVariables.Is_LoadedFromMenu = true;
     }

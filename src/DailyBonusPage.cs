@@ -39,7 +39,7 @@ public class DailyBonusPage : MonoBehaviour
     void Start()
     {
         _instance = this;
-        daiyobj.gameObject.SetActive(false);
+        daiyobj.SetActive(false);
         CheckDailyBonus();
     }
 
@@ -47,14 +47,14 @@ public class DailyBonusPage : MonoBehaviour
     {
         if (openThis)
         {
-            daiyobj.gameObject.SetActive(true);
+            daiyobj.SetActive(true);
             daiyobj.GetComponent<PageAnimHandler>().Call_TweenIn();
         }
     }
 
     public void Close()
     {
-        daiyobj.gameObject.SetActive(false);
+        daiyobj.SetActive(false);
         MenuHandler.Instance.ShowMenu();
     }
 
@@ -138,29 +138,29 @@ public class DailyBonusPage : MonoBehaviour
         ClaimButtons[index].gameObject.SetActive(true);
         for (int i = 0; i < Today_Pic.Length; i++)
         {
-            Today_Pic[i].gameObject.SetActive(false);
+            Today_Pic[i].SetActive(false);
         }
-        Today_Pic[index].gameObject.SetActive(true);
+        Today_Pic[index].SetActive(true);
         for (int i = 0; i < Over_Pic.Length; i++)
         {
             if (i < index)
             {
-                Over_Pic[i].gameObject.SetActive(true);
+                Over_Pic[i].SetActive(true);
             }
             else
             {
-                Over_Pic[i].gameObject.SetActive(false);
+                Over_Pic[i].SetActive(false);
             }
         }
         for (int i = 0; i < Tomorrow_Pic.Length; i++)
         {
             if (i > index)
             {
-                Tomorrow_Pic[i].gameObject.SetActive(true);
+                Tomorrow_Pic[i].SetActive(true);
             }
             else
             {
-                Tomorrow_Pic[i].gameObject.SetActive(false);
+                Tomorrow_Pic[i].SetActive(false);
             }
         }
         SetDetails();

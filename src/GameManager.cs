@@ -48,9 +48,9 @@ public class GameManager : MonoBehaviour
         Instance = this;
 
         PlayArea_UI.gameObject.SetActive(false);
-        Conrols_UI.gameObject.SetActive(false);
-        RainParticle.gameObject.SetActive(false);
-        SnowParticle.gameObject.SetActive(false);
+        Conrols_UI.SetActive(false);
+        RainParticle.SetActive(false);
+        SnowParticle.SetActive(false);
 
     }
 
@@ -176,7 +176,7 @@ public class GameManager : MonoBehaviour
 
     void Show_Controls()
     {
-        Conrols_UI.gameObject.SetActive(true);
+        Conrols_UI.SetActive(true);
     }
 
     public void ChangeCamAtRamp()
@@ -546,8 +546,6 @@ public class GameManager : MonoBehaviour
 
     public void RainOn()
     {
-        DirectionLight = DirectionLight.GetComponent<Light>();
-
         // Rain only plays with theme 0 and rainValue 1, matching the darker skybox chosen at
         // setup: the light fades from 1 to 0 over one second, then the rain particles are shown.
         if (ThemeValue == 0 && rainValue == 1)

@@ -60,7 +60,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public Transform transform { get; private set; }
-        public GameObject gameObject => this;
         public bool activeSelf => _activeSelf;
         public bool activeInHierarchy => _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
