@@ -38,7 +38,7 @@ public class CarUpgradeManager : MonoBehaviour
         RS_SetPrefsHash.myScript.SetHashPrefs_String(StaticVariables.TotalUnlocked_Bike, "1000000000");
         // CarVideoCount is a list of counts joined by '_', one per vehicle in the same order, for
         // example "0_3_5".
-        RS_SetPrefsHash.myScript.SetHashPrefs_String(CarUpgradeManager.CarVideoCountPref, CarVideoCount);
+        RS_SetPrefsHash.myScript.SetHashPrefs_String(CarVideoCountPref, CarVideoCount);
         SetCoinsText();
         AvailCash_Text.text = string.Empty + PlayerPrefs.GetInt(StaticVariables.TotalCoins);
         Packs.SetActive(false);

@@ -21,7 +21,7 @@ public class CrashlyticsHandler_CaltaVo : MonoBehaviour
         Dictionary<string, object> attributes = new Dictionary<string, object>();
         // Single-argument events always carry this one fixed attribute pair.
         attributes.Add("samba", "samba");
-        Answers.LogCustom(page.ToString(), attributes);
+        Answers.LogCustom(page, attributes);
     }
 
     public void TrackCustomEvent(string page, int levelNo)
@@ -29,8 +29,8 @@ public class CrashlyticsHandler_CaltaVo : MonoBehaviour
         Dictionary<string, object> attributes = new Dictionary<string, object>();
         // The attribute key is the event name and the value is the level as text, for example
         // ("Level", "3").
-        attributes.Add(page.ToString(), levelNo.ToString());
-        Answers.LogCustom(page.ToString(), attributes);
+        attributes.Add(page, levelNo.ToString());
+        Answers.LogCustom(page, attributes);
     }
 
     public void TrackPurchase(Product product)

@@ -21,13 +21,13 @@ public class MenuHandler : MonoBehaviour {
         public static int _iPackIndex = 0;
         public static int _iFreeindex = 0;
 
-        public UnityEngine.UI.Text[] Text_TotalCoins;
-        public UnityEngine.UI.Text[] Text_InApBtn;
+        public Text[] Text_TotalCoins;
+        public Text[] Text_InApBtn;
 
         public AudioSource Menu_BGS;
         public Text GPlus_Text;
 
-        public UnityEngine.UI.Image LoadingBG;
+        public Image LoadingBG;
         public GameObject[] LoadingPageStuff;
 
         public Sprite[] OnOff_Btns;
@@ -227,7 +227,7 @@ InvokeRepeating("CheckSignInText", 3f, 2f);
                     break;
 
                 case "FreeCash_Btn":
-                    UnityEngine.Debug.Log("---- FreeCash");
+                    Debug.Log("---- FreeCash");
                     SocialMedia_UI.GetComponent<PageAnimHandler>().Call_TweenIn();
                     UI_Handler._instance.Enable_UIObj(6);
                     break;
@@ -238,7 +238,7 @@ InvokeRepeating("CheckSignInText", 3f, 2f);
                     break;
 
                 case "Btn_Forest":
-                    UnityEngine.Debug.Log("---- Forest Levels");
+                    Debug.Log("---- Forest Levels");
                     UI_Handler._instance.Enable_UIObj(5);
                     break;
 
