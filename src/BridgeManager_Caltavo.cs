@@ -212,18 +212,6 @@ public class BridgeManager_Caltavo : MonoBehaviour
 
     public void Weekly_Subscription_DailyBenifit()
     {
-        var noOfDaysPassed = 0;
-        if(!GameDataHandler.Instance.GameData.lastBenfitGivenDate.Equals(string.Empty))
-        {
-            System.DateTime lastBenfitDate =
-                (System.DateTime) JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.lastBenfitGivenDate);
-            noOfDaysPassed = (PluginManager.Instance.CurrentDateTime - lastBenfitDate).Days;
-        }
-        else
-        {
-            noOfDaysPassed = 1;
-        }
-
         // Written before the toast, so the once-per-day checks, both online and offline, see
         // today's date from here on.
         GameDataHandler.Instance.GameData.lastBenfitGivenDate = JsonUtility.ToJson((GameData.JsonDateTime)PluginManager.Instance.CurrentDateTime);
@@ -254,18 +242,6 @@ public class BridgeManager_Caltavo : MonoBehaviour
     /// </summary>
     public void Monthly_Subscription_DailyBenifit()
     {
-        var noOfDaysPassed = 0;
-        if (!GameDataHandler.Instance.GameData.lastBenfitGivenDate.Equals(string.Empty))
-        {
-            System.DateTime lastBenfitDate =
-                (System.DateTime)JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.lastBenfitGivenDate);
-            noOfDaysPassed = (PluginManager.Instance.CurrentDateTime - lastBenfitDate).Days;
-        }
-        else
-        {
-            noOfDaysPassed = 1;
-        }
-
         GameDataHandler.Instance.GameData.lastBenfitGivenDate = JsonUtility.ToJson((GameData.JsonDateTime)PluginManager.Instance.CurrentDateTime);
 
         PluginManager.Instance.ShowToast("Subcription Benifit Given Successfully");
@@ -291,18 +267,6 @@ public class BridgeManager_Caltavo : MonoBehaviour
     /// </summary>
     public void Yearly_Subscription_DailyBenifit()
     {
-        var noOfDaysPassed = 0;
-        if (!GameDataHandler.Instance.GameData.lastBenfitGivenDate.Equals(string.Empty))
-        {
-            System.DateTime lastBenfitDate =
-                (System.DateTime)JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.lastBenfitGivenDate);
-            noOfDaysPassed = (PluginManager.Instance.CurrentDateTime - lastBenfitDate).Days;
-        }
-        else
-        {
-            noOfDaysPassed = 1;
-        }
-
         GameDataHandler.Instance.GameData.lastBenfitGivenDate = JsonUtility.ToJson((GameData.JsonDateTime)PluginManager.Instance.CurrentDateTime);
 
         PluginManager.Instance.ShowToast("Subcription Benfit Given Successfully");

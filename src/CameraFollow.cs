@@ -85,7 +85,6 @@ public GameObject Campos;
 		
 		if (camviewvalue == 1)
 		{
-			 Vector3 lookpos= CamCentre.transform.position;
 			// A factor of 20*deltaTime is close to 1 at low frame rates, so the motion is almost a
 			// snap there.
 			Campos.transform.position = Vector3.Lerp(Campos.transform.position,CubeCamara.transform.position, 20 * Time.deltaTime);

@@ -152,9 +152,8 @@ public class CarUpgradeManager : MonoBehaviour
         if (arr[CarIndex - 1] != '1' && PlayerPrefs.GetInt(StaticVariables.TotalCoins) >= CarPrices[CarIndex - 1])
         {
             SetCoins(-CarPrices[CarIndex - 1]);
-            char[] unlockedsToSet = PlayerPrefs.GetString(StaticVariables.TotalUnlocked_Bike).ToCharArray();
-            unlockedsToSet[CarIndex - 1] = '1';
-            PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Bike, new string(unlockedsToSet));
+            arr[CarIndex - 1] = '1';
+            PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Bike, new string(arr));
             Check_CurrentCar();
             SetCoinsText();
         }
@@ -169,9 +168,8 @@ public class CarUpgradeManager : MonoBehaviour
         count--;
         carsCount[CarIndex - 1] = count.ToString();
         PlayerPrefs.SetString(CarVideoCountPref, String.Join("_", carsCount));
-        var carsCount2 = PlayerPrefs.GetString(CarVideoCountPref).Split('_');
-        Text_VideoCount.text = "Watch   " + carsCount2[CarIndex - 1] + "   Video(s)  To   Unlock";
-        if (Int32.Parse(carsCount2[CarIndex - 1]) <= 0)
+        Text_VideoCount.text = "Watch   " + carsCount[CarIndex - 1] + "   Video(s)  To   Unlock";
+        if (Int32.Parse(carsCount[CarIndex - 1]) <= 0)
         {
             //Unlock
             char[] unlockedsToSet = PlayerPrefs.GetString(StaticVariables.TotalUnlocked_Bike).ToCharArray();

@@ -182,14 +182,10 @@ public class DailyBonusPage : MonoBehaviour
 
     public TimeSpan GetFromLastTimer()
     {
-        string currentdate = "n";
-
-        TimeSpan tme;
-        tme = new TimeSpan();
+        TimeSpan tme = new TimeSpan();
         if (PlayerPrefs.HasKey(Key))
         {
-            currentdate = PlayerPrefs.GetString(Key);
-            DateTime olddate = DateTime.Parse(currentdate, CultureInfo.InvariantCulture);
+            DateTime olddate = DateTime.Parse(PlayerPrefs.GetString(Key), CultureInfo.InvariantCulture);
             tme = DateTime.Now.Subtract(olddate);
         }
         return tme;
