@@ -68,12 +68,12 @@ public GameObject Campos;
 	}
 	void Cam()
 	{
-		float btnAngle = Player1.eulerAngles.y - angle;
+		float wantedAngle = Player1.eulerAngles.y - angle;
 		float playerheight = Player1.position.y + height;
 
 		float myangle = transform.eulerAngles.y;
 		float myheight = transform.position.y;
-		myangle = Mathf.LerpAngle(myangle, btnAngle, rotationDamping * Time.deltaTime);
+		myangle = Mathf.LerpAngle(myangle, wantedAngle, rotationDamping * Time.deltaTime);
 		myheight = Mathf.Lerp(myheight, playerheight, heightDamping * Time.deltaTime);
 		Quaternion CamRot = Quaternion.Euler(0, myangle, 0);
 		transform.position = Player1.position;

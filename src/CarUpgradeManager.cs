@@ -24,7 +24,7 @@ public class CarUpgradeManager : MonoBehaviour
     public Text[] Text_InApBtn;
 
     //Coins Apperance AfterVideo Start
-    private int tempcoins;
+    private int previousCoins;
 
     void Awake()
     {
@@ -116,9 +116,9 @@ public class CarUpgradeManager : MonoBehaviour
 
     public void SetCoinsText()
     {
-        // The text counts up from the balance before the last change, tempcoins, to the current
-        // balance over 1 s.
-        iTween.ValueTo(gameObject, iTween.Hash("from", tempcoins, "to", GetCoins(),
+        // The text counts up from the balance before the last change, previousCoins, to the
+        // current balance over 1 s.
+        iTween.ValueTo(gameObject, iTween.Hash("from", previousCoins, "to", GetCoins(),
 "time", 1, "delay", 0, "easetype", iTween.EaseType.linear,
 "onupdate", "SetCashValue", "oncomplete", "OnTextFadeComplete", "oncompletetarget", gameObject));
     }
@@ -138,7 +138,7 @@ public class CarUpgradeManager : MonoBehaviour
     {
         int currentCount = PlayerPrefs.GetInt(StaticVariables.TotalCoins);
         // The old balance is stored so the tween animates only the change.
-        tempcoins = currentCount;
+        previousCoins = currentCount;
         int _value = currentCount + _Cash;
         PlayerPrefs.SetInt(StaticVariables.TotalCoins, _value);
         SetCoinsText();

@@ -6,21 +6,21 @@ using UnityEngine;
 /// </summary>
 public class LevelCompleteConditionCheck : MonoBehaviour {
 
-        private void OnTriggerEnter(Collider cold)
+        private void OnTriggerEnter(Collider other)
         {
-            if (cold.gameObject.name == "outerCollider")
+            if (other.gameObject.name == "outerCollider")
             {
                 StaticVariables.Is_LevelComplete = true;
                 GameManager.Instance.LevelComplete_Page();
             }
-            if (cold.gameObject.tag != "MyChar" && (cold.gameObject.name == "SPIDER_MAN" || cold.gameObject.name == "SUPER_MAN" || cold.gameObject.name == "HULK_MAN"))
+            if (other.gameObject.tag != "MyChar" && (other.gameObject.name == "SPIDER_MAN" || other.gameObject.name == "SUPER_MAN" || other.gameObject.name == "HULK_MAN"))
             {
                 StaticVariables.Is_LevelComplete = true;
                 GameManager.Instance.LevelComplete_Page();
             }
             // Only this path also hides the joystick and shows the play-area UI before the page
             // opens.
-            if (cold.gameObject.tag == "MyChar")
+            if (other.gameObject.tag == "MyChar")
             {
                 GameManager.Instance.Joystick_UI.gameObject.SetActive(false);
                 GameManager.Instance.PlayArea_UI.gameObject.SetActive(true);

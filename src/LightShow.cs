@@ -3,7 +3,7 @@ using UnityEngine;
 public class LightShow : MonoBehaviour
 {
     private Light MyLight;
-    private float MyVal = 50f;
+    private float MaxIntensity = 50f;
     // Start is called before the first frame update
     void Start()
     {
@@ -16,10 +16,10 @@ public class LightShow : MonoBehaviour
     }
     void LighttOn()
     {
-        // Intensity ramps from 0 to MyVal and back, and each half re-schedules the other every 2
-        // s, so the loop never stops while the object lives.
+        // Intensity ramps from 0 to MaxIntensity and back, and each half re-schedules the other
+        // every 2 s, so the loop never stops while the object lives.
         iTween.ValueTo(gameObject, iTween.Hash("from", 0.0f,
-                        "to", MyVal,
+                        "to", MaxIntensity,
                         "onupdate", "UpdateScrollVal"));
 
         Invoke("LighttOff", 2f);
@@ -27,7 +27,7 @@ public class LightShow : MonoBehaviour
     void LighttOff()
     {
 
-        iTween.ValueTo(gameObject, iTween.Hash("from", MyVal,
+        iTween.ValueTo(gameObject, iTween.Hash("from", MaxIntensity,
                         "to", 0.0f,
                         "onupdate", "UpdateScrollVal"));
 
